@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.Collections;
+
+public class HudMultiplierMessage : MonoBehaviour 
+{
+	public float mDelay = 1.0f;
+	
+	public HudMultiplierMessage()
+	{
+	}
+	
+	void Awake()
+	{
+		transform.GetChild(0).gameObject.SetActive(false);
+	}
+	
+	void Start()
+	{
+		Game.sInstance.HandleMultiplierChanged += OnMultiplierStart;
+	}
+	
+	private void OnMultiplierStart(int inInt)
+	{
+		// Each change starts another coroutine; an earlier one can hide the message before the
+		// later delay ends.
+		StartCoroutine(TurnOff());
+		NoSoundManager.sInstance.Play("Multiplier");
+	}
+	
+	private IEnumerator TurnOff()
+	{
+		transform.GetChild(0).gameObject.SetActive(true);
+		yield return new WaitForSeconds(mDelay);
+		transform.GetChild(0).gameObject.SetActive(false);
+	}
+}

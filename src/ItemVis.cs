@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ItemVis : MonoBehaviour {
+
+	public WorldDepth.Layer mLayer = WorldDepth.Layer.kItem;
+
+	private void Start () {
+		Transform item = transform.FindChild ("Vis");
+		Vector3 pos = item.position;
+		World world = null;
+		Game.sInstance.RequestWorld (ref world);
+		// Only the Vis child's depth changes; X and Y stay as authored.
+		world.RequestDepth (mLayer, ref pos.z);
+		item.position = pos;
+	}
+}
