@@ -8,6 +8,7 @@ using UnityEngine;
 ///   tap PATH       a touch on the button at that scene path (only an active one can be tapped)
 ///   key NAME       presses a key such as DownArrow for one frame and lets it go the next
 ///   wait SECONDS   runs that much game time, then prints the ball's state
+///   show PATH      prints what the object at that scene path would show
 /// The argument, if given, is the PlayerPrefs file (default game.prefs in the current folder).
 /// </summary>
 public static class Program {
@@ -64,10 +65,51 @@ public static class Program {
 				Console.WriteLine("wait takes seconds, such as wait 2.5");
 			}
 			break;
+		case "show":
+			Console.WriteLine(Show(arg));
+			break;
 		default:
-			Console.WriteLine("commands: tap PATH, key NAME, wait SECONDS");
+			Console.WriteLine("commands: tap PATH, key NAME, wait SECONDS, show PATH");
 			break;
 		}
+	}
+
+	/// <summary>
+	/// Whether the object is shown, where it is, and what its parts would draw; hidden objects are
+	/// found too.
+	/// </summary>
+	public static string Show (string inPath) {
+		GameObject found = GameObject.Find(inPath);
+		Transform t = Game.sInstance != null ? Game.sInstance.transform.Find(inPath) : (found == null ? null : found.transform);
+		if (t == null) {
+			return "nothing at " + inPath;
+		}
+		string show = string.Format(CultureInfo.InvariantCulture, "{0}: {1} at ({2:0.0}, {3:0.0}, {4:0.0})", inPath,
+			t.gameObject.activeInHierarchy ? "shown" : "hidden", t.position.x, t.position.y, t.position.z);
+		if (t.up != Vector3.up) {
+			show += string.Format(CultureInfo.InvariantCulture, " up ({0:0.00}, {1:0.00})", t.up.x, t.up.y);
+		}
+		Renderer renderer = t.GetComponent<Renderer>();
+		if (renderer != null) {
+			show += renderer.enabled ? " drawn" : " not drawn";
+		}
+		ParticleSystem particles = t.GetComponent<ParticleSystem>();
+		if (particles != null) {
+			show += string.Format(CultureInfo.InvariantCulture, " emission {0:0} {1}", particles.emissionRate, particles.isStopped ? "stopped" : "playing");
+		}
+		tk2dSprite sprite = t.GetComponent<tk2dSprite>();
+		if (sprite != null) {
+			show += " colour " + sprite.color;
+		}
+		Camera camera = t.GetComponent<Camera>();
+		if (camera != null) {
+			show += string.Format(CultureInfo.InvariantCulture, " size {0:0.00}", camera.orthographicSize);
+		}
+		AudioSource source = t.GetComponent<AudioSource>();
+		if (source != null) {
+			show += (source.isPlaying ? " playing" : " not playing") + (source.mute ? " muted" : string.Empty);
+		}
+		return show;
 	}
 
 	/// <summary>
