@@ -68,9 +68,7 @@ public class WorldBuilder : MonoBehaviour
             return;
         }
 
-        // The int overload of Random.Range excludes its maximum, so the last candidate is never
-        // picked, and with one candidate index 0 is always chosen.
-        section = candidates[Random.Range(0, candidates.Count - 1)];
+        section = candidates[Random.Range(0, candidates.Count)];
 
         // Order matters: the section is connected at the current end point, then that end point is
         // advanced to the section's own end for the next section.
