@@ -240,6 +240,11 @@ namespace UnityEngine {
 				Tell(pair[1], "OnTriggerExit", pair[0]);
 			}
 			foreach (Collider[] pair in entered) {
+				// A collider turned off by an earlier message of this step no longer touches anything.
+				if (!IsLive(pair[0]) || !IsLive(pair[1])) {
+					sOverlaps.Remove(Key(pair[0], pair[1]));
+					continue;
+				}
 				Tell(pair[0], "OnTriggerEnter", pair[1]);
 				Tell(pair[1], "OnTriggerEnter", pair[0]);
 			}
