@@ -75,12 +75,12 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// Whether the object is shown, where it is, and what its parts would draw; hidden objects are
-	/// found too.
+	/// Whether the object is shown, where it is, and what its parts would draw; a shown object of
+	/// that path comes first, else a hidden one.
 	/// </summary>
 	public static string Show (string inPath) {
 		GameObject found = GameObject.Find(inPath);
-		Transform t = Game.sInstance != null ? Game.sInstance.transform.Find(inPath) : (found == null ? null : found.transform);
+		Transform t = found != null ? found.transform : (Game.sInstance != null ? Game.sInstance.transform.Find(inPath) : null);
 		if (t == null) {
 			return "nothing at " + inPath;
 		}
