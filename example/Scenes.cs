@@ -130,7 +130,8 @@ public static class Scenes {
 		playerVis.AddComponent<PlayerVisWaterParticles> ();
 		GameObject sprites = Child (playerVis, "Sprites");
 		Child (sprites, "FuelOn");
-		Child (sprites, "FuelOff");
+		// The fuel-off body starts hidden; the ball starts fuelled.
+		Child (sprites, "FuelOff").SetActive (false);
 		Child (sprites, "Fire").AddComponent<tk2dSprite> ().color = Color.red;
 		Child (sprites, "Water").AddComponent<tk2dSprite> ().color = Color.blue;
 		Child (sprites, "Wind").AddComponent<tk2dSprite> ().color = Color.green;
