@@ -26,14 +26,8 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 Normalize (Vector3 inV) { return inV.normalized; }
-		public static float Distance (Vector3 inA, Vector3 inB) { return (inA - inB).magnitude; }
-		public static float Dot (Vector3 inA, Vector3 inB) { return inA.x * inB.x + inA.y * inB.y + inA.z * inB.z; }
 		public static Vector3 Cross (Vector3 inA, Vector3 inB) {
 			return new Vector3(inA.y * inB.z - inA.z * inB.y, inA.z * inB.x - inA.x * inB.z, inA.x * inB.y - inA.y * inB.x);
-		}
-		public static Vector3 Lerp (Vector3 inA, Vector3 inB, float inT) {
-			inT = Mathf.Clamp(inT, 0f, 1f);
-			return inA + (inB - inA) * inT;
 		}
 
 		public static Vector3 operator + (Vector3 inA, Vector3 inB) { return new Vector3(inA.x + inB.x, inA.y + inB.y, inA.z + inB.z); }

@@ -26,8 +26,7 @@ namespace UnityEngine {
 
 	public enum RigidbodyInterpolation {
 		None,
-		Interpolate,
-		Extrapolate
+		Interpolate
 	}
 
 	public struct Ray {
