@@ -10,28 +10,20 @@ public static class NoUtil {
 	}
 
 	/// <summary>
-	/// Puts a comma every three digits from the right: "12345" gives "12,345". A leading minus
-	/// sign is kept in front.
+	/// Puts a comma every three digits from the right: "12345" gives "12,345".
 	/// </summary>
 	public static string GetComaSeperatedValue (string inValue) {
-		string sign = "";
-		string digits = inValue;
-		if (digits.StartsWith("-")) {
-			sign = "-";
-			digits = digits.Substring(1);
-		}
-
 		string result = "";
 		int count = 0;
-		for (int i = digits.Length - 1; i >= 0; i--) {
+		for (int i = inValue.Length - 1; i >= 0; i--) {
 			if (count == 3) {
 				result = "," + result;
 				count = 0;
 			}
-			result = digits[i] + result;
+			result = inValue[i] + result;
 			count++;
 		}
 
-		return sign + result;
+		return result;
 	}
 }

@@ -20,10 +20,8 @@ public class NoMetrics : MonoBehaviour {
 
 	public static void LogEventWithParameters (string inName, Dictionary<string, string> inParameters, bool inIsTimed) {
 		List<string> pairs = new List<string>();
-		if (inParameters != null) {
-			foreach (KeyValuePair<string, string> pair in inParameters) {
-				pairs.Add(pair.Key + "=" + pair.Value);
-			}
+		foreach (KeyValuePair<string, string> pair in inParameters) {
+			pairs.Add(pair.Key + "=" + pair.Value);
 		}
 		System.Console.WriteLine("metrics: event " + inName + " {" + string.Join(", ", pairs) + "}" + (inIsTimed ? " (timed)" : ""));
 	}
@@ -33,11 +31,7 @@ public class NoMetrics : MonoBehaviour {
 	/// "0-999".
 	/// </summary>
 	public static string GetStringValueRange (int inValue, int inStep) {
-		int low = inValue / inStep;
-		if (inValue < 0 && inValue % inStep != 0) {
-			low--;
-		}
-		low *= inStep;
+		int low = inValue / inStep * inStep;
 		return low + "-" + (low + inStep - 1);
 	}
 }
