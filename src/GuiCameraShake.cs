@@ -19,7 +19,7 @@ public class GuiCameraShake : MonoBehaviour
 	void Start()
 	{
 		Game.sInstance.HandleGuiCameraShake += OnGuiCameraShake;
-		mStartPos = transform.position;
+		mStartPos = transform.localPosition;
 		mTransform = transform;
 	}
 	
@@ -39,15 +39,14 @@ public class GuiCameraShake : MonoBehaviour
 	{
 		mElapsedTime = 0;
 		mIsShaking = true;
-		// Unlike the world camera shake, the offset replaces the start x and y, not adds to them.
 		Vector3 pos = mStartPos;
 		while (mElapsedTime < mShakeTime)
 		{
 			mElapsedTime += Time.deltaTime;
 			float t = mElapsedTime/mShakeTime;
 			
-			pos.x = Mathfx.Bounce(t) * mTravel.x;
-			pos.y = Mathfx.Bounce(t) * mTravel.y;
+			pos.x = mStartPos.x + Mathfx.Bounce(t) * mTravel.x;
+			pos.y = mStartPos.y + Mathfx.Bounce(t) * mTravel.y;
 			mTransform.localPosition = pos;
 			yield return null;
 		}
@@ -55,7 +54,7 @@ public class GuiCameraShake : MonoBehaviour
 		mIsShaking = false;
 		pos = mStartPos;
 
-		// Restores the start position, though captured in world space and written as local.
+		// Restores the start position.
 		mTransform.localPosition = pos;
 	}
 

@@ -21,8 +21,8 @@ public class HudMultiplierMessage : MonoBehaviour
 	
 	private void OnMultiplierStart(int inInt)
 	{
-		// Each change starts another coroutine; an earlier one can hide the message before the
-		// later delay ends.
+		// Each change restarts the delay, so the message stays for its full time after the latest.
+		StopAllCoroutines();
 		StartCoroutine(TurnOff());
 		NoSoundManager.sInstance.Play("Multiplier");
 	}

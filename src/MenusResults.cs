@@ -57,15 +57,18 @@ public class MenusResults : MonoBehaviour {
 		NoStatInt stat = null;
 		stats.RequestIntStat("HighScore", ref stat);
 		stat.HandleStatChanged += OnHighScoreStatChanged;
+		OnHighScoreStatChanged(stat.value);
 		stats.RequestIntStat("HighDistance", ref stat);
 		stat.HandleStatChanged += OnHighDistanceStatChanged;
+		OnHighDistanceStatChanged(stat.value);
 		stats.RequestIntStat("Deaths", ref stat);
 		stat.HandleStatChanged += OnDeathsStatChanged;
 		stats.RequestIntStat("HighSpeed", ref stat);
 		stat.HandleStatChanged += OnSpeedStatChanged;
+		OnSpeedStatChanged(stat.value);
 
-		// Deactivated only after the stat handlers are subscribed, so the best-value labels still
-		// update while hidden.
+		// Each best-value label starts from the stored value. Deactivated only after the stat
+		// handlers are subscribed, so the best-value labels still update while hidden.
 		gameObject.SetActive(false);
 	}
 

@@ -70,10 +70,12 @@ public class PlayerVisTrail : MonoBehaviour
         if (mIsThrustOn)
         {
             mRainbowParticleSystem.emissionRate = mEmissionRate;
-            // Started only when thrusting; with no thrust, mIsMultiplierOn stays set until the
-            // next multiplier change during thrust.
-            StartCoroutine(UpdateMultiplierTrail());
         }
+
+        // Restarted on each change, thrusting or not, so the rainbow lasts its full time after the
+        // latest change.
+        StopAllCoroutines();
+        StartCoroutine(UpdateMultiplierTrail());
     }
 
     void OnThrustStart()
@@ -99,8 +101,6 @@ public class PlayerVisTrail : MonoBehaviour
 
     IEnumerator UpdateMultiplierTrail()
     {
-        // Overlapping coroutines each clear the flag after their own delay, so a later change can
-        // be cut short by an earlier one.
         yield return new WaitForSeconds(kMultiplierTrailTime);
         mIsMultiplierOn = false;
         mRainbowParticleSystem.emissionRate = 0;

@@ -285,9 +285,11 @@ public class JobTests {
 			Assert.Contains("metrics: event Game {Points=0-999, Distance=1000-1999, Score=1000-1999} (timed)", log);
 			Assert.Contains("text /Menus/Results/Stats/Deaths/Text: 1\n", log);
 
-			// A second run of the program sees the saved stats.
+			// A second run of the program sees the saved stats, and the results hold the bests.
+			mark = run.Mark();
 			run.Load();
 			run.Wait(1.1f);
+			Assert.Contains("text /Menus/Results/Stats/Score/Text: " + comma + "\n", run.Since(mark));
 			Assert.Equal(score, IntStat("HighScore").value);
 			Assert.Equal(distance, IntStat("HighDistance").value);
 			Assert.Equal(1, IntStat("Deaths").value);
@@ -532,6 +534,8 @@ public class JobTests {
 			Assert.Equal(0, fire.emissionRate);
 			run.Wait(0.6f);
 			run.Tap(kDown);
+			// A multiplier before the thrust starts: the rainbow from the launch until 5 s after it.
+			Game.sInstance.FireMultiplierHit();
 			// Impact particles where the ball is, in front.
 			foreach (string name in new[] { "/LavaExplosion(Clone)", "/RockExplosion(Clone)" }) {
 				ParticleSystem impact = GameObject.Find(name).GetComponent<ParticleSystem>();
@@ -540,6 +544,9 @@ public class JobTests {
 			}
 			Assert.True(run.WaitFor(() => Ball.GetComponent<PlayerPhysics>().enabled, 4));
 			run.Wait(0.1f);
+			Assert.Equal(0, fire.emissionRate);
+			Assert.Equal(20, rainbow.emissionRate);
+			run.Wait(3);
 			Assert.Equal(20, fire.emissionRate);
 			Assert.Equal(0, rainbow.emissionRate);
 			// A multiplier while thrusting swaps the fire trail for the rainbow one for 5 s.

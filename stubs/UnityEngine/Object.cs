@@ -193,6 +193,10 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine (IEnumerator inRoutine) {
 			return Host.StartCoroutine(this, inRoutine);
 		}
+
+		public void StopAllCoroutines () {
+			Host.StopCoroutines(this);
+		}
 	}
 
 	public enum Space {
