@@ -88,10 +88,7 @@ public class Game : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Raises HandleMultiplierChanged; there is no separate start event.
-	/// </summary>
-	public void FireMultiplierStart(int inMultiplier) {
+	public void FireMultiplierChanged(int inMultiplier) {
 		if (HandleMultiplierChanged != null) {
 			HandleMultiplierChanged(inMultiplier);
 		}

@@ -26,7 +26,7 @@ public class GamePoints : MonoBehaviour
 		
 		mMultiplier++;
 		mMultiplier = Mathf.Clamp(mMultiplier, 1, 9);
-		mGame.FireMultiplierStart(mMultiplier);
+		mGame.FireMultiplierChanged(mMultiplier);
 	}
 
 

@@ -16,10 +16,10 @@ public class HudMultiplierMessage : MonoBehaviour
 	
 	void Start()
 	{
-		Game.sInstance.HandleMultiplierChanged += OnMultiplierStart;
+		Game.sInstance.HandleMultiplierChanged += OnMultiplierChanged;
 	}
 	
-	private void OnMultiplierStart(int inInt)
+	private void OnMultiplierChanged(int inInt)
 	{
 		// Each change restarts the delay, so the message stays for its full time after the latest.
 		StopAllCoroutines();

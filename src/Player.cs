@@ -35,10 +35,10 @@ public class Player : MonoBehaviour {
 	public event OnAction HandleFuelFreeBurnStop;
 	public event OnAction HandleThrustStart;
 	public event OnAction HandleThrustStop;
-	public event OnAction HandleThrustImpact;
+	public event OnAction HandleFireParticles;
 	public event OnAction HandleInputDown;
 	public event OnAction HandleInputUp;
-	public event OnAction HandleSlowImpact;
+	public event OnAction HandleRockParticles;
 
 	/// <summary>
 	/// Only one subscriber should answer each request; with several, each writes to the same ref
@@ -87,14 +87,8 @@ public class Player : MonoBehaviour {
 	public void FireLaunchEnd() { if (HandleLaunchEnd != null) { HandleLaunchEnd(); } }
 	public void FireItemEnter(Item inItem) { if (HandleItemEnter != null) { HandleItemEnter(inItem); } }
 	public void FireItemExit(Item inItem) { if (HandleItemExit != null) { HandleItemExit(inItem); } }
-	/// <summary>
-	/// Raises HandleThrustImpact; the method name and the event name differ.
-	/// </summary>
-	public void FireFireParticles() { if (HandleThrustImpact != null) { HandleThrustImpact(); } }
-	/// <summary>
-	/// Raises HandleSlowImpact; the method name and the event name differ.
-	/// </summary>
-	public void FireRockParticles() { if (HandleSlowImpact != null) { HandleSlowImpact(); } }
+	public void FireFireParticles() { if (HandleFireParticles != null) { HandleFireParticles(); } }
+	public void FireRockParticles() { if (HandleRockParticles != null) { HandleRockParticles(); } }
 	public void FireWaterEnter() { if (HandleWaterEnter != null) { HandleWaterEnter(); } }
 	public void FireWaterExit() { if (HandleWaterExit != null) { HandleWaterExit(); } }
 
@@ -108,7 +102,7 @@ public class Player : MonoBehaviour {
 	/// should set a default first.
 	/// </summary>
 	public void RequestFuel (ref float inFloat) { if (HandleFuelRequest != null) { HandleFuelRequest(ref inFloat); } }
-	public void RequetsGroundUp(ref Vector3 inVector3) { if (HandleGroundUpRequest != null) { HandleGroundUpRequest(ref inVector3); } }
+	public void RequestGroundUp(ref Vector3 inVector3) { if (HandleGroundUpRequest != null) { HandleGroundUpRequest(ref inVector3); } }
 	public void RequestIsOnGround (ref bool inBool) { if (HandleIsOnGroundRequest != null) { HandleIsOnGroundRequest(ref inBool); } }
 	public void RequestIsInWater (ref bool inBool) { if (HandleIsInWaterRequest != null) { HandleIsInWaterRequest(ref inBool); } }
 	public void RequestSpeedPercentage (ref float inFloat) { if (HandleSpeedPercentageRequest != null) { HandleSpeedPercentageRequest(ref inFloat); } }

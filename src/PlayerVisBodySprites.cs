@@ -56,7 +56,7 @@ public class PlayerVisBodySprites : MonoBehaviour
 
             if (isOnGround)
             {
-                mPlayer.RequetsGroundUp(ref up);
+                mPlayer.RequestGroundUp(ref up);
                 mBodyOffSprite.transform.up = up;
             }
             else

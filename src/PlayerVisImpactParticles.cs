@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps small pools of lava and rock explosion particles and plays a free one on each thrust or
-/// slow impact.
+/// Keeps small pools of lava and rock explosion particles and plays a free one each time fire or
+/// rock particles are fired.
 /// </summary>
 public class PlayerVisImpactParticles : MonoBehaviour
 {
@@ -48,9 +48,9 @@ public class PlayerVisImpactParticles : MonoBehaviour
         Player player = null;
         Game.sInstance.RequestPlayer(ref player);
 
-        // Thrust impacts use the lava pool and slow impacts use the rock pool.
-        player.HandleThrustImpact += OnFireParticles;
-        player.HandleSlowImpact += OnRockParticles;
+        // Fire particles use the lava pool and rock particles use the rock pool.
+        player.HandleFireParticles += OnFireParticles;
+        player.HandleRockParticles += OnRockParticles;
         player.HandleFuelOn += OnFuelOn;
         player.HandleFuelOff += OnFuelOff;
     }

@@ -571,7 +571,7 @@ public class JobTests {
 			Assert.Equal(0, fire.emissionRate + rainbow.emissionRate);
 			Assert.True(run.ToResults());
 			Vector3 up = Vector3.zero;
-			Ball.RequetsGroundUp(ref up);
+			Ball.RequestGroundUp(ref up);
 			Assert.Equal(up, GameObject.Find("/PlayerVis/Sprites/FuelOff").transform.up);
 		}
 	}

@@ -75,7 +75,7 @@ public class RuleTests {
 				float speed = body.velocity.x, fuel = Fuel;
 				run.Wait(0.02f);
 				Vector3 up = Vector3.zero;
-				Ball.RequetsGroundUp(ref up);
+				Ball.RequestGroundUp(ref up);
 				if (fuel > 0 && Fuel > 0 && body.velocity.x != speed) {
 					// Flat land a step up, water a step down, a slope facing the ball a step up and up.
 					bool isSlope = up.x < -0.5f;
