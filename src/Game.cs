@@ -20,7 +20,7 @@ public class Game : MonoBehaviour {
 	public delegate void OnLauncherRequest(ref Launcher inLauncher);
 	public delegate void OnPlayerRequest(ref Player inPlayer);
 	public delegate void OnGameCameraRequest(ref GameCamera inGameCamera);
-	public delegate void OnStatsReqeust(ref Stats inStats);
+	public delegate void OnStatsRequest(ref Stats inStats);
 	public delegate void OnHudRequest(ref Hud inHud);
 	public delegate void OnWorldRequest(ref World inWorld);
 	#endregion
@@ -41,7 +41,7 @@ public class Game : MonoBehaviour {
 	public event OnLauncherRequest HandleLauncherRequest;
 	public event OnPlayerRequest HandlePlayerRequest;
 	public event OnGameCameraRequest HandleGameCameraRequest;
-	public event OnStatsReqeust HandleStatsRequest;
+	public event OnStatsRequest HandleStatsRequest;
 	public event OnHudRequest HandleHudRequest;
 	public event OnWorldRequest HandleWorldRequest;
 	#endregion

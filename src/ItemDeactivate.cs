@@ -3,11 +3,11 @@ using System.Collections;
 
 public class ItemDeactivate : MonoBehaviour {
 
-	private Transform mTranform;
+	private Transform mTransform;
 	public bool mIsDeactivateOnEnter = true;
 
 	private void Awake () {
-		mTranform = transform;
+		mTransform = transform;
 		Item item = GetComponent<Item>();
 		item.HandleEnter += OnEnter;
 		item.HandleActivate += OnActivate;
@@ -34,7 +34,7 @@ public class ItemDeactivate : MonoBehaviour {
 
 			gc.RequestBounds (ref lowerLeft, ref upperRight);
 			// Hidden once more than 10 units left of the camera's lower-left edge.
-			if (mTranform.position.x < lowerLeft.x - 10) {
+			if (mTransform.position.x < lowerLeft.x - 10) {
 				gameObject.SetActive (false);
 			}
 

@@ -37,14 +37,14 @@ public class PlayerCool : MonoBehaviour
 		mPlayer.HandleItemEnter += OnItemEnter;
 		mPlayer.HandleItemExit += OnItemExit;
 		mPlayer.HandlePositionChanged += OnPositionChanged;
-		mPlayer.HandleIsInWaterRequest += OnIsInWaterReqeust;
+		mPlayer.HandleIsInWaterRequest += OnIsInWaterRequest;
 	}
 	
 	//
 	//   Event Responses
 	//
 	
-	void OnIsInWaterReqeust(ref bool inBool)
+	void OnIsInWaterRequest(ref bool inBool)
 	{
 		if (mIsInOcean || mIsInWater)
 		{

@@ -22,8 +22,8 @@ public class Stats : MonoBehaviour
     /// A request leaves the ref argument unchanged when no handler subscribes or no stat matches
     /// the key, so callers should start it at null.
     /// </summary>
-    public delegate void OnIntStatReqeust(string inKey, ref NoStatInt inIntStat);
-    public event OnIntStatReqeust HandleIntStatRequest;
+    public delegate void OnIntStatRequest(string inKey, ref NoStatInt inIntStat);
+    public event OnIntStatRequest HandleIntStatRequest;
 
     /// <summary>
     /// Overloaded on the default value's type: a bool default creates a bool stat, an int default

@@ -13,10 +13,10 @@ public class StatsRequest : MonoBehaviour
 
         // Requires an object named "Game" at the scene root carrying a Game component.
         Game game = transform.Find("/Game").GetComponent<Game>();
-        game.HandleStatsRequest += OnStatsReqeust;
+        game.HandleStatsRequest += OnStatsRequest;
     }
 
-    void OnStatsReqeust(ref Stats inStats)
+    void OnStatsRequest(ref Stats inStats)
     {
         inStats = mStats;
     }
