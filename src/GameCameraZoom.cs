@@ -66,7 +66,7 @@ public class GameCameraZoom : MonoBehaviour
 		float t = (inPlayerPos.y - mZoomHeightRange.min) / mZoomHeightRange.distance;
 		float curOrtho = mCamera.orthographicSize;
 		float newOrtho = 0;
-		float inT = 0;
+		float lagT = 0;
 		
 		t = Mathf.Clamp(t, 0, 1);
 		newOrtho = Mathf.Lerp(mZoomSizeRange.min, mZoomSizeRange.max, t);
@@ -74,9 +74,9 @@ public class GameCameraZoom : MonoBehaviour
 		if(newOrtho < curOrtho)
 		{
 			// Zooming in lags: with lag 1 and 0.02 s per frame, 98 percent of the gap remains.
-			inT = 1 - mZoomInLag * Time.deltaTime;
-			inT = Mathf.Clamp(inT, 0, 1);
-			newOrtho += (curOrtho - newOrtho) * inT;
+			lagT = 1 - mZoomInLag * Time.deltaTime;
+			lagT = Mathf.Clamp(lagT, 0, 1);
+			newOrtho += (curOrtho - newOrtho) * lagT;
 		}
 		
 		mCamera.orthographicSize = newOrtho; 

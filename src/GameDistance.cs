@@ -36,13 +36,13 @@ public class GameDistance : MonoBehaviour
 	
 	private void OnPositionChanged(Vector3 inVector3)
 	{
-		int tmp = mDistance;
+		int lastDistance = mDistance;
 		// Truncated toward zero, so 12.9 units gives 12 and moving left of the start gives
 		// negative values.
 		mDistance = (int)(inVector3.x - mStartX);
 		
 		// The event fires only when the whole-unit distance changes, not every position update.
-		if(mDistance != tmp)
+		if(mDistance != lastDistance)
 		{
 			mGame.FireDistanceChanged(mDistance);
 		}

@@ -10,19 +10,19 @@ public class ItemLocatorPowerUpActivation : MonoBehaviour {
 	/// <summary>
 	/// Shared across instances; cleared when any instance is disabled.
 	/// </summary>
-	private static bool[] kIsScoreUsed = new bool[9];
+	private static bool[] sIsScoreUsed = new bool[9];
 	private int mScore = -1;
 
 	private void Awake () {
 		int index = 0;
-		NoProbabilityDeck probabilityDeck = new NoProbabilityDeck (kIsScoreUsed.Length, 1.0f);
+		NoProbabilityDeck probabilityDeck = new NoProbabilityDeck (sIsScoreUsed.Length, 1.0f);
 
 		// Assign an unused score
-		for (int i = 0; i < kIsScoreUsed.Length; i++) {
+		for (int i = 0; i < sIsScoreUsed.Length; i++) {
 			index = probabilityDeck.GetCard (true);
 
-			if (kIsScoreUsed [index] == false) {
-				kIsScoreUsed [index] = true;
+			if (sIsScoreUsed [index] == false) {
+				sIsScoreUsed [index] = true;
 				mScore = kScores [index];
 				break;
 			}
@@ -32,8 +32,8 @@ public class ItemLocatorPowerUpActivation : MonoBehaviour {
 	}
 
 	private void OnDisable () {
-		for (int i = 0; i < kIsScoreUsed.Length; i++) {
-			kIsScoreUsed[i] = false;
+		for (int i = 0; i < sIsScoreUsed.Length; i++) {
+			sIsScoreUsed[i] = false;
 		}
 	}
 

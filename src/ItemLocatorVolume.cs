@@ -6,9 +6,9 @@ public class ItemLocatorVolume : MonoBehaviour {
 	public Vector3 mVolume = new Vector3 (1, 1, 1);
 
 	private void Awake () {
-		ItemLocator item = GetComponent<ItemLocator>();
-		item.HandleIsVolumeItemRequest += OnIsVolumeRequest;
-		item.HandleVolumeRequest += OnVolumeRequest;
+		ItemLocator locator = GetComponent<ItemLocator>();
+		locator.HandleIsVolumeItemRequest += OnIsVolumeRequest;
+		locator.HandleVolumeRequest += OnVolumeRequest;
 	}
 
 	/// <summary>

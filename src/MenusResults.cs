@@ -135,12 +135,12 @@ public class MenusResults : MonoBehaviour {
 		}
 
 		if (NoGameCenter.sInstance != null) {
-			string distId = "zombiev.highscore";
+			string scoreId = "zombiev.highscore";
 			if (Application.platform == RuntimePlatform.Android) {
-				distId = "GOOGLE_PLAY_LEADERBOARD_HIGH_SCORE";
+				scoreId = "GOOGLE_PLAY_LEADERBOARD_HIGH_SCORE";
 			}
 
-			NoGameCenter.sInstance.ReportScore(stat.value, distId);
+			NoGameCenter.sInstance.ReportScore(stat.value, scoreId);
 		}
 
 		// Stored for MenusOfferings, which reads it on the next load to grant free power-ups.

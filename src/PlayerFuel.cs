@@ -158,16 +158,16 @@ public class PlayerFuel : MonoBehaviour
 	
 	void OnItemEnter(Item inItem)
 	{
-		float temp = 0.0f;
+		float fuel = 0.0f;
 		
-		inItem.RequestFuel(ref temp);
-		if (temp == 0.0f)
+		inItem.RequestFuel(ref fuel);
+		if (fuel == 0.0f)
 		{
 			return;
 		}
 		
 		// Refuels before the lava check, so lava both adds fuel and starts free burn.
-		OnAddFuel(temp);
+		OnAddFuel(fuel);
 		
 		NoSoundManager.sInstance.Play("HitFuel");
 		

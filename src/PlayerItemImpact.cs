@@ -40,12 +40,12 @@ public class PlayerItemImpact : MonoBehaviour
 	/// </summary>
 	void OnItemEnter(Item inItem)
 	{
-		float temp = 0.0f;
+		float fuel = 0.0f;
 
 		// Only show those items that add fuel
-		inItem.RequestFuel(ref temp);
+		inItem.RequestFuel(ref fuel);
 		// Items that give no fuel show no effect.
-		if (temp == 0.0f)
+		if (fuel == 0.0f)
 		{
 			return;
 		}

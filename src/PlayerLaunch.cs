@@ -67,11 +67,11 @@ public class PlayerLaunch : MonoBehaviour
 	void Start()
 	{
 		// Cache some dependencies
-		Launcher temp = null;
+		Launcher launcher = null;
 
-		Game.sInstance.RequestLauncher(ref temp);
+		Game.sInstance.RequestLauncher(ref launcher);
 
-		temp.HandlePowerChanged += OnLauncherPowerChanged;
+		launcher.HandlePowerChanged += OnLauncherPowerChanged;
 	}
 
 	//
@@ -119,10 +119,10 @@ public class PlayerLaunch : MonoBehaviour
 			return;
 		}
 
-		NoLine temp = null;
+		NoLine line = null;
 
-		inItem.RequestLaunchLine(ref temp);
-		if (temp == null)
+		inItem.RequestLaunchLine(ref line);
+		if (line == null)
 		{
 			Debug.LogError("You forgot to hookup a launch line dummy!");
 		}
@@ -139,7 +139,7 @@ public class PlayerLaunch : MonoBehaviour
 		mTransform.parent = mMover.transform;
 		mTransform.position = mMover.transform.position;
 
-		mMover.mLinePoint.line = temp;
+		mMover.mLinePoint.line = line;
 		mMover.mRepeat = NoLinePointMover.Repeat.kHold;
 
 		mMover.mLinePoint.Reset();
@@ -147,26 +147,26 @@ public class PlayerLaunch : MonoBehaviour
 		StartCoroutine(UpdatePlayerPos());
 
 		// Find the point at which we start going back down
-		float y = temp.points[0].y;
+		float y = line.points[0].y;
 		mLaunchDistance = 0;
 
 		// The ramp distance is taken at the first point lower than the one before; it stays 0 if
 		// the line never drops.
-		for (int i = 1; i < temp.points.Length; i++)
+		for (int i = 1; i < line.points.Length; i++)
 		{
-			if (temp.points[i].y < y)
+			if (line.points[i].y < y)
 			{
-				mLaunchDistance = temp.distances[i - 1];
+				mLaunchDistance = line.distances[i - 1];
 				break;
 			}
 
-			y = temp.points[i].y;
+			y = line.points[i].y;
 		}
 
 		// v = sqrt(2·a·d), so with deceleration 35 the ball just stops at the peak; d = 10 gives
 		// about 26.5.
 		mLaunchStartVel = Mathf.Sqrt(-2 * kLaunchDecel * mLaunchDistance);
-		mLaunchVector = Vector3.Normalize(temp.points[temp.points.Length - 1] - temp.points[temp.points.Length - 2]);
+		mLaunchVector = Vector3.Normalize(line.points[line.points.Length - 1] - line.points[line.points.Length - 2]);
 
 		mPlayer.HandleInputDown += OnInputDown;
 		

@@ -170,9 +170,9 @@ public class PlayerPhysics : MonoBehaviour
 			else if (mIsBounceForwardRequested)
 			{
 				// Determine how much player will accelerate off ramp
-				float index = (mXVel - kXVelocities[0]) / (kXVelocities[kXVelocities.Length - 1] - kXVelocities[0]);
-				float pitch = Mathf.Lerp(kBounceForwardPitchMin, kBounceForwardPitchMax, index);
-				float yVel = Mathf.Lerp(kMinYBounceForwardVel, kMaxYBounceForwardVel, index);
+				float t = (mXVel - kXVelocities[0]) / (kXVelocities[kXVelocities.Length - 1] - kXVelocities[0]);
+				float pitch = Mathf.Lerp(kBounceForwardPitchMin, kBounceForwardPitchMax, t);
+				float yVel = Mathf.Lerp(kMinYBounceForwardVel, kMaxYBounceForwardVel, t);
 				
 				NoSoundManager.sInstance.Play("BounceForward", pitch);
 				
@@ -262,10 +262,10 @@ public class PlayerPhysics : MonoBehaviour
 	
 	void OnDrawGizmos()
 	{
-		Vector3 temp = new Vector3(0, 100, 0);
+		Vector3 rayLength = new Vector3(0, 100, 0);
 		
 		Gizmos.color = Color.magenta;
-		Gizmos.DrawLine(mRay.origin, mRay.origin - temp);
+		Gizmos.DrawLine(mRay.origin, mRay.origin - rayLength);
 		Gizmos.DrawWireSphere(mGroundHitPoint, 0.1f);
 		
 		Gizmos.color = Color.green;
@@ -331,14 +331,14 @@ public class PlayerPhysics : MonoBehaviour
 		
 		if (isBounce)
 		{
-			Vector3 temp = mTransform.position;
+			Vector3 pos = mTransform.position;
 			
 			// Fueled bounces below the ocean height of 6 are lifted to it so the ball does not
 			// start underwater.
-			if (temp.y < 6.0f && mIsFuelOn)
+			if (pos.y < 6.0f && mIsFuelOn)
 			{
-				temp.y = 6.0f;
-				mTransform.position = temp;
+				pos.y = 6.0f;
+				mTransform.position = pos;
 			}
 
 			OnBounce();

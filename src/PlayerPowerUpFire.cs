@@ -52,10 +52,10 @@ public class PlayerPowerUpFire : MonoBehaviour
 
 	void OnItemEnter(Item inItem)
 	{
-		ItemPowerUp.Type temp = ItemPowerUp.Type.kNone;
+		ItemPowerUp.Type powerupType = ItemPowerUp.Type.kNone;
 
-		inItem.RequestPowerUpType(ref temp);
-		if (temp != ItemPowerUp.Type.kFire)
+		inItem.RequestPowerUpType(ref powerupType);
+		if (powerupType != ItemPowerUp.Type.kFire)
 		{
 			return;
 		}

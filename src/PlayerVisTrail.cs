@@ -20,22 +20,22 @@ public class PlayerVisTrail : MonoBehaviour
 
     void Awake()
     {
-        GameObject fireTrailGO = Instantiate(Resources.Load("Particles/FireTrail")) as GameObject;
-        fireTrailGO.transform.parent = transform;
-        fireTrailGO.transform.position = transform.position;
+        GameObject trailGO = Instantiate(Resources.Load("Particles/FireTrail")) as GameObject;
+        trailGO.transform.parent = transform;
+        trailGO.transform.position = transform.position;
         // Both trails sit kDepth further along z than the player.
-        fireTrailGO.transform.Translate(0, 0, kDepth, Space.World);
-        mFireParticleSystem = fireTrailGO.GetComponent<ParticleSystem>();
+        trailGO.transform.Translate(0, 0, kDepth, Space.World);
+        mFireParticleSystem = trailGO.GetComponent<ParticleSystem>();
         // The prefab's emission rate is kept as the 'on' rate; emission starts off until thrust
         // begins.
         mEmissionRate = mFireParticleSystem.emissionRate;
         mFireParticleSystem.emissionRate = 0;
 
-        fireTrailGO = Instantiate(Resources.Load("Particles/RainbowTrail")) as GameObject;
-        fireTrailGO.transform.parent = transform;
-        fireTrailGO.transform.position = transform.position;
-        fireTrailGO.transform.Translate(0, 0, kDepth, Space.World);
-        mRainbowParticleSystem = fireTrailGO.GetComponent<ParticleSystem>();
+        trailGO = Instantiate(Resources.Load("Particles/RainbowTrail")) as GameObject;
+        trailGO.transform.parent = transform;
+        trailGO.transform.position = transform.position;
+        trailGO.transform.Translate(0, 0, kDepth, Space.World);
+        mRainbowParticleSystem = trailGO.GetComponent<ParticleSystem>();
         mRainbowParticleSystem.emissionRate = 0;
     }
  

@@ -10,12 +10,12 @@ public class SectionCollision : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; ++i)
         {
-            Transform section = transform.GetChild(i);
+            Transform child = transform.GetChild(i);
 
             // Only direct children of the section named NoTileMap are checked.
-            if (section.name == "NoTileMap")
+            if (child.name == "NoTileMap")
             {
-                Transform collisionT = section.FindChild("Ground");
+                Transform collisionT = child.FindChild("Ground");
 
                 // Tile maps without a Ground child are skipped.
                 if (collisionT != null)

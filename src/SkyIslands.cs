@@ -19,15 +19,15 @@ public class SkyIslands : MonoBehaviour
 
         for (int i = 0; i < transform.childCount; ++i)
         {
-            Transform value = transform.GetChild(i);
+            Transform child = transform.GetChild(i);
 
-            if (value.name == "SkyIsland")
+            if (child.name == "SkyIsland")
             {
-                mSkyIslandTransforms.Add(value);
-                Vector3 position = value.position;
+                mSkyIslandTransforms.Add(child);
+                Vector3 position = child.position;
                 // All islands are placed at one fixed height on load.
                 position.y = 5.8f;
-                value.position = position;
+                child.position = position;
             }
         }
     }

@@ -31,16 +31,16 @@ public class StatLineScore : MonoBehaviour
     {
         bool isBelowHigh = true;
         int distance = 0;
-        int score = 0;
+        int points = 0;
 
         // Polls every half second instead of every frame, and stops after the first crossing so
         // the marker is placed only once.
         while (isBelowHigh)
         {
             Game.sInstance.RequestDistance(ref distance);
-            Game.sInstance.RequestPoints(ref score);
+            Game.sInstance.RequestPoints(ref points);
 
-            if (score + distance > mHighScore)
+            if (points + distance > mHighScore)
             {
                 GameCamera gameCamera = null;
                 Game.sInstance.RequestGameCamera(ref gameCamera);

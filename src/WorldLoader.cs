@@ -59,9 +59,9 @@ public class WorldLoader : MonoBehaviour
 
     void TurnOffLocators(GameObject inGameObject)
     {
-        Transform locatorGo = inGameObject.transform.FindChild("NoTileMap/Locators");
+        Transform locators = inGameObject.transform.FindChild("NoTileMap/Locators");
 
-        if (locatorGo != null)
-            locatorGo.gameObject.SetActive(false);
+        if (locators != null)
+            locators.gameObject.SetActive(false);
     }
 }
