@@ -47,7 +47,7 @@ public class ItemBlock : MonoBehaviour {
 		// was given.
 		if (rigidbody.isKinematic == false && mGravity != Vector3.zero) {
 
-			if (mTransform.position.y < 6.0f) {
+			if (mTransform.position.y < Ocean.kSurface) {
 				rigidbody.AddForce (mBuoyancyForce, ForceMode.Force);
 			} else {
 				rigidbody.AddForce (mGravity, ForceMode.Force);

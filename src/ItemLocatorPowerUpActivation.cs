@@ -10,7 +10,7 @@ public class ItemLocatorPowerUpActivation : MonoBehaviour {
 	/// <summary>
 	/// Shared across instances; cleared when any instance is disabled.
 	/// </summary>
-	private static bool[] sIsScoreUsed = new bool[9];
+	private static bool[] sIsScoreUsed = new bool[kScores.Length];
 	private int mScore = -1;
 
 	private void Awake () {

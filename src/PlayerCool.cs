@@ -84,7 +84,7 @@ public class PlayerCool : MonoBehaviour
 	{
 		// Below height 6 counts as ocean; the enter event and sound fire only on the first frame
 		// below it, not every frame.
-		if (mTransform.position.y < 6.0f)
+		if (mTransform.position.y < Ocean.kSurface)
 		{
 			if (!mIsInOcean)
 			{

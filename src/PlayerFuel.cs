@@ -192,7 +192,7 @@ public class PlayerFuel : MonoBehaviour
 	{
 		// Input is a fraction where 1 means full, so 0.75 gives 75; the lower clamp of 1 keeps a
 		// zero-power launch from starting empty.
-		mFuel = inFloat * 100;
+		mFuel = inFloat * kFuelMax;
 
 		// Constrain to max
 		mFuel = Mathf.Clamp(mFuel, 1, kFuelMax);

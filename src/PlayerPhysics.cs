@@ -335,9 +335,9 @@ public class PlayerPhysics : MonoBehaviour
 			
 			// Fueled bounces below the ocean height of 6 are lifted to it so the ball does not
 			// start underwater.
-			if (pos.y < 6.0f && mIsFuelOn)
+			if (pos.y < Ocean.kSurface && mIsFuelOn)
 			{
-				pos.y = 6.0f;
+				pos.y = Ocean.kSurface;
 				mTransform.position = pos;
 			}
 

@@ -93,7 +93,7 @@ public class PlayerPowerUpWater : MonoBehaviour
 
     void OnPositionChanged(Vector3 inVector3)
     {
-        const float lakeOceanY = 6;
+        const float lakeOceanY = Ocean.kSurface;
 
         // If anything else needs to bounce, this check will need to be fancier.
         if (mCount > 0 && inVector3.y - mRadius < lakeOceanY)

@@ -38,8 +38,8 @@ public class SectionEndLocator : MonoBehaviour
         Gizmos.color = Color.blue;
         // Scene guide lines drawn at fixed heights; y 6 matches the lake/ocean height used for
         // water bounces.
-        Vector3 a = new Vector3(-1000.0f, 6, 0);
-        Vector3 b = new Vector3(1000.0f, 6, 0);
+        Vector3 a = new Vector3(-1000.0f, Ocean.kSurface, 0);
+        Vector3 b = new Vector3(1000.0f, Ocean.kSurface, 0);
         Gizmos.DrawLine(a, b);
 
         Gizmos.color = Color.black;
