@@ -359,15 +359,12 @@ public class PlayerPhysics : MonoBehaviour
 		// Determine our bounce up index based on launcher power - fun way...
 		Launcher launcher = null;
 		float power = 0.0f;
-		int index = 0;
 		
 		Game.sInstance.RequestLauncher(ref launcher);
 		launcher.RequestPower(ref power);
 		
 		// Power 0 to 1 maps to entries 0 to 5; power 0.5 gives entry 2.
-		index = (int)(kLaunchSteps * power);
-		
-		mXVelIndex = index;
+		mXVelIndex = (int)(kLaunchSteps * power);
 		mXVel = kXVelocities[mXVelIndex];
 		
 		mIsBounceForwardRequested = true;

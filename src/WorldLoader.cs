@@ -37,7 +37,7 @@ public class WorldLoader : MonoBehaviour
             Section section = go.GetComponent<Section>();
             section.RequestInstanceCount(ref count);
 
-            world.FireSectionLoaded(go.GetComponent<Section>());
+            world.FireSectionLoaded(section);
 
             for (int i = 1; i < count; ++i)
             {
@@ -50,7 +50,7 @@ public class WorldLoader : MonoBehaviour
                 go.SetActive(false);
 
                 section = go.GetComponent<Section>();
-                world.FireSectionLoaded(go.GetComponent<Section>());
+                world.FireSectionLoaded(section);
             }
         }
 
