@@ -16,7 +16,7 @@ public class PlayerVisImpactParticles : MonoBehaviour
     private ParticleSystem[] mLavaParticleSystems;
     private ParticleSystem[] mRockParticleSystems;
     /// <summary>
-    /// Fuel state and rock readiness are tracked but not read by the handlers shown.
+    /// Fuel state and rock readiness are tracked but never read.
     /// </summary>
     bool mIsRockReady = true;
 

@@ -10,11 +10,11 @@ public class WorldBuilder : MonoBehaviour
     const float kMinVolcanoDis = 250f;
     const float kMaxVolcanoDis = 750f;
 
+    float mNextVolcanoDistance;
     /// <summary>
     /// -1 means no distance-gated sections remain; otherwise it is the smallest minimum distance
     /// among them.
     /// </summary>
-    float mNextVolcanoDistance;
     int mNextDisabledDistance;
 
     List<Section> mActiveSections;
@@ -53,7 +53,6 @@ public class WorldBuilder : MonoBehaviour
     {
         Section section = null;
 
-        // Not very uniformly random.
         List<Section> candidates = new List<Section>();
         SectionConfig.Type type = SectionConfig.Type.kNormal;
         for (int i = 0; i < mInactiveSections.Count; ++i)
