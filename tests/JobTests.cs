@@ -8,12 +8,12 @@ using static GameRun;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test per job of jobs.md, driven as a user drives the start program.
+/// One test per job the game offers, driven as a user drives the start program.
 /// </summary>
 public class JobTests {
 
 	[Fact]
-	public void Job01_BootMenusTutorialAndReplay () {
+	public void BootMenusTutorialAndReplay () {
 		using (GameRun run = new GameRun()) {
 			run.Wait(1.1f);
 			Assert.True(Shown(kPlay));
@@ -45,7 +45,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_LaunchFromTheSweptPower () {
+	public void LaunchFromTheSweptPower () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			Launcher launcher = null;
@@ -86,7 +86,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_FlightBurnsFuelDivesAndBrakes () {
+	public void FlightBurnsFuelDivesAndBrakes () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			run.Launch(0.6f);
@@ -134,7 +134,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_ItemsRefuelPayBounceAndHide () {
+	public void ItemsRefuelPayBounceAndHide () {
 		using (GameRun run = new GameRun(5)) {
 			run.ToGameStart();
 			List<Item> entered = new List<Item>();
@@ -185,7 +185,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_PowerUpsOfferedSpentAndRun () {
+	public void PowerUpsOfferedSpentAndRun () {
 		using (GameRun run = new GameRun(2)) {
 			run.Save("IsTutorialShown=1", "IsAutoPlay=1", "LastScore=60001", "PowerUpCountFire=2", "PowerUpCountWater=2", "PowerUpCountWind=2");
 			Assert.True(run.WaitFor(() => Shown(kPause), 2));
@@ -218,7 +218,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_ScoreDistanceMultiplierAndMarkers () {
+	public void ScoreDistanceMultiplierAndMarkers () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			float startX = Ball.transform.position.x;
@@ -253,7 +253,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_ResultsBestsServicesAndSavedStats () {
+	public void ResultsBestsServicesAndSavedStats () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			run.Launch(0.98f);
@@ -298,7 +298,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_WorldStreamsSectionsAlongTheFlight () {
+	public void WorldStreamsSectionsAlongTheFlight () {
 		using (GameRun run = new GameRun()) {
 			Assert.True(run.WaitFor(() => Game.sInstance != null, 2));
 			List<string> loaded = new List<string>();
@@ -365,7 +365,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_CameraFollowsZoomsAndShakes () {
+	public void CameraFollowsZoomsAndShakes () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			Transform rig = GameObject.Find("/GameCamera").transform;
@@ -416,7 +416,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_PauseNearlyStopsTime () {
+	public void PauseNearlyStopsTime () {
 		using (GameRun run = new GameRun()) {
 			run.Wait(1.1f);
 			Assert.False(Shown(kPause));
@@ -444,7 +444,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_SoundAndMusicToggles () {
+	public void SoundAndMusicToggles () {
 		using (GameRun run = new GameRun()) {
 			run.Wait(1.1f);
 			run.Tap("/Menus/Sounds/Sound");
@@ -481,7 +481,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_OceanSkyAndIndicatorsFollowTheCamera () {
+	public void OceanSkyAndIndicatorsFollowTheCamera () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			Transform tile = GameObject.Find("OceanTile").transform;
@@ -522,7 +522,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_BallLook () {
+	public void BallLook () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			Transform vis = GameObject.Find("/PlayerVis").transform;
@@ -577,7 +577,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_DownArrowPressesUntilTheBrake () {
+	public void DownArrowPressesUntilTheBrake () {
 		using (GameRun run = new GameRun()) {
 			run.ToGameStart();
 			int downs = 0, ups = 0;
