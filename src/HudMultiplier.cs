@@ -13,7 +13,7 @@ public class HudMultiplier : MonoBehaviour
 	{
 		// Eight sprites, x2 to x9, so index is multiplier minus two.
 		mRenderers = new Renderer[8];
-		for(int i = 0; i < 8; i++)
+		for(int i = 0; i < mRenderers.Length; i++)
 		{
 			mRenderers[i] = transform.FindChild("x" + (i + 2)).renderer;
 			mRenderers[i].enabled = false;

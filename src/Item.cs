@@ -7,7 +7,7 @@ using UnityEngine;
 public class Item : MonoBehaviour {
 
 	/// <summary>
-	/// Per-item value read elsewhere.
+	/// How many copies of this item WorldItems makes for its pool.
 	/// </summary>
 	public int mInstanceCount = 4;
 	public delegate void OnAction ();
